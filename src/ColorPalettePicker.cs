@@ -84,9 +84,9 @@ internal sealed class ColorPalettePicker : Form
 
             tile.Paint += (_, e) =>
             {
-                bool active = ((Color)((Panel)_).Tag).ToArgb() == SelectedColor.ToArgb();
+                bool active = ((Color)tile.Tag).ToArgb() == SelectedColor.ToArgb();
                 using var pen = new Pen(active ? outline : Color.FromArgb(47, 49, 57), active ? 2F : 1F);
-                e.Graphics.DrawRectangle(pen, 0, 0, ((Panel)_).Width - 1, ((Panel)_).Height - 1);
+                e.Graphics.DrawRectangle(pen, 0, 0, tile.Width - 1, tile.Height - 1);
             };
 
             var swatch = new Panel
