@@ -39,13 +39,10 @@ internal sealed class NeonLabel : Label
         }
 
         var r = ClientRectangle;
-        if (Neon)
-        {
-            // One-pixel horizontal bleed: the title reads as a small luminous
-            // hairline, not doubled text.
-            var halo = new Rectangle(r.X + 1, r.Y, r.Width, r.Height);
-            TextRenderer.DrawText(e.Graphics, Text, Font, halo, GlowColor, flags);
-        }
+        // One-pixel horizontal bleed: the title reads as a small luminous
+        // hairline, not doubled text.
+        var halo = new Rectangle(r.X + 1, r.Y, r.Width, r.Height);
+        TextRenderer.DrawText(e.Graphics, Text, Font, halo, GlowColor, flags);
         // Основной текст поверх
         TextRenderer.DrawText(e.Graphics, Text, Font, r, ForeColor, flags);
     }
